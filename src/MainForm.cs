@@ -7,7 +7,7 @@ namespace RemoteGPTClientGUI
     sealed class MainForm : Form
     {
         readonly ClientSettings settings = ClientSettings.Load();
-        readonly NotifyIcon trayIcon = new NotifyIcon { Icon = SystemIcons.Application, ContextMenuStrip = new ContextMenuStrip() };
+        internal readonly NotifyIcon trayIcon = new NotifyIcon { Icon = SystemIcons.Application, ContextMenuStrip = new ContextMenuStrip() };
         bool exiting;
 
         public MainForm()
