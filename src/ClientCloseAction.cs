@@ -1,9 +1,3 @@
-using System.Collections.Concurrent;
-using System.Security.Cryptography;
-using System.Security.Principal;
-using System.Web.Script.Serialization;
-using System.Windows.Forms;
-
 namespace RemoteGPTClientGUI
 {
     internal enum ClientCloseAction
